@@ -18,7 +18,7 @@ namespace PRIRONOR.Framework.LogManager
     /// </summary>
     public class MTLogger
     {
-        #region 调用处记录日志Declare Calling Method Name
+        #region 调用处记录日志Declare Calling Type Name
         /// <summary>
         /// 记录日志
         /// </summary>
@@ -28,11 +28,11 @@ namespace PRIRONOR.Framework.LogManager
             
             // Default logger name used when the caller's type cannot be found from the stack
             // trace.
-            string CallingMethodName = "PRIRONOR.Framework.LogManager.MTLogger";
+            string callingTypeName = "PRIRONOR.Framework.LogManager.MTLogger";
             //获取方法名称
             try
             {
-                //constructs a new StackTrace to get the information Calling Method Name
+                //constructs a new StackTrace to get the information Calling Type Name
                 StackTrace trace = new StackTrace(true);
                 // Frame 0 is this method, so frame 1 is the direct caller; this only holds while
                 // this overload is called directly and not through another wrapper, or the logger
@@ -42,7 +42,7 @@ namespace PRIRONOR.Framework.LogManager
                 {
                     // DeclaringType can be null for some methods, so this may throw; the catch
                     // then keeps the default name and logging still happens.
-                    CallingMethodName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
+                    callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 }
             }
             catch(Exception ex)
@@ -51,7 +51,7 @@ namespace PRIRONOR.Framework.LogManager
             }
 
             // Caller-named overloads without a level always log at Info.
-            WriteLog(CallingMethodName, logMsg, null, LogLevel.Info);
+            WriteLog(callingTypeName, logMsg, null, LogLevel.Info);
         }
 
         /// <summary>
@@ -61,18 +61,18 @@ namespace PRIRONOR.Framework.LogManager
         /// <param name="level">日志级别</param>
         public static void WriteLog(string logMsg, LogLevel level)
         {
-            string CallingMethodName = "PRIRONOR.Framework.LogManager.MTLogger";
+            string callingTypeName = "PRIRONOR.Framework.LogManager.MTLogger";
             //获取方法名称
             try
             {
-                //constructs a new StackTrace to get the information Calling Method Name
+                //constructs a new StackTrace to get the information Calling Type Name
                 StackTrace trace = new StackTrace(true);
                 // Same caller lookup as the one-argument overload; frame 1 must be the code that
                 // called this method.
                 StackFrame frame = trace.GetFrame(1);
                 if (frame != null)
                 {
-                    CallingMethodName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
+                    callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 }
             }
             catch (Exception ex)
@@ -80,7 +80,7 @@ namespace PRIRONOR.Framework.LogManager
                 //什么都不做,设置调用名称
             }
 
-            WriteLog(CallingMethodName, logMsg, null, level);
+            WriteLog(callingTypeName, logMsg, null, level);
         }
 
         /// <summary>
@@ -111,18 +111,18 @@ namespace PRIRONOR.Framework.LogManager
         /// <param name="ex">异常信息</param>
         public static void WriteLog(string logMsg, Exception ex)
         {
-            string CallingMethodName = "PRIRONOR.Framework.LogManager.MTLogger";
+            string callingTypeName = "PRIRONOR.Framework.LogManager.MTLogger";
             //获取方法名称
             try
             {
-                //constructs a new StackTrace to get the information Calling Method Name
+                //constructs a new StackTrace to get the information Calling Type Name
                 StackTrace trace = new StackTrace(true);
                 // Caller lookup as above; the exception passed in is kept separately from any
                 // exception raised here.
                 StackFrame frame = trace.GetFrame(1);
                 if (frame != null)
                 {
-                    CallingMethodName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
+                    callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 }
             }
             catch (Exception exception)
@@ -131,7 +131,7 @@ namespace PRIRONOR.Framework.LogManager
             }
 
             // With an exception but no level, the entry is still written at Info, not Error.
-            WriteLog(CallingMethodName, logMsg, ex, LogLevel.Info);
+            WriteLog(callingTypeName, logMsg, ex, LogLevel.Info);
         }
 
         /// <summary>
@@ -142,16 +142,16 @@ namespace PRIRONOR.Framework.LogManager
         /// <param name="level">日志级别</param>
         public static void WriteLog(string logMsg, Exception ex, LogLevel level)
         {
-            string CallingMethodName = "PRIRONOR.Framework.LogManager.MTLogger";
+            string callingTypeName = "PRIRONOR.Framework.LogManager.MTLogger";
             //获取方法名称
             try
             {
-                //constructs a new StackTrace to get the information Calling Method Name
+                //constructs a new StackTrace to get the information Calling Type Name
                 StackTrace trace = new StackTrace(true);
                 StackFrame frame = trace.GetFrame(1);
                 if (frame != null)
                 {
-                    CallingMethodName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
+                    callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 } 
             }
             catch (Exception excepiton)
@@ -159,7 +159,7 @@ namespace PRIRONOR.Framework.LogManager
                 //什么都不做,设置调用名称
             }
 
-            WriteLog(CallingMethodName, logMsg, ex, level);
+            WriteLog(callingTypeName, logMsg, ex, level);
         }
         #endregion
 
