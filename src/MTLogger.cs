@@ -45,7 +45,7 @@ namespace PRIRONOR.Framework.LogManager
                     callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
                 //什么都不做,设置调用名称
             }
@@ -75,7 +75,7 @@ namespace PRIRONOR.Framework.LogManager
                     callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 //什么都不做,设置调用名称
             }
@@ -125,7 +125,7 @@ namespace PRIRONOR.Framework.LogManager
                     callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 }
             }
-            catch (Exception exception)
+            catch (Exception)
             {
                 //什么都不做,设置调用名称
             }
@@ -154,7 +154,7 @@ namespace PRIRONOR.Framework.LogManager
                     callingTypeName = trace.GetFrame(1).GetMethod().DeclaringType.FullName;
                 } 
             }
-            catch (Exception excepiton)
+            catch (Exception)
             {
                 //什么都不做,设置调用名称
             }
