@@ -239,25 +239,25 @@ namespace PRIRONOR.Framework.LogManager
                 // These numbers match the LogLevel enum values (OFF = 0 up to All = 6), so an int
                 // read from settings maps the same way; for example 3 writes a Warn entry. Keep
                 // both switches in step if the enum changes.
-                case 0:
+                case (int)LogLevel.OFF:
                     break;
-                case 1:
+                case (int)LogLevel.Fatal:
                     log.Fatal(logMsg, ex);
                     break;
-                case 2:
+                case (int)LogLevel.Error:
                     log.Error(logMsg, ex);
                     break;
-                case 3:
+                case (int)LogLevel.Warning:
                     log.Warn(logMsg, ex);
                     break;
-                case 4:
+                case (int)LogLevel.Info:
                     log.Info(logMsg, ex);
                     break;
-                case 5:
+                case (int)LogLevel.Debug:
                     log.Debug(logMsg, ex);
                     break;
                 // 6 maps to All and, as in the enum overload, is written as Fatal.
-                case 6:
+                case (int)LogLevel.All:
                     log.Fatal(logMsg, ex);
                     break;
                 default:
